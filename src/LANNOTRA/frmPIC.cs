@@ -12,8 +12,8 @@ namespace LANNOTRA
     {
         public frmPIC()
         {
-            AddPicture("Addressing mode OFF: the address is the one chosen", Resources.RU_87P4_addr_off, 10);
-            AddPicture("Addressing mode ON: the address is the one chosen plus 128", Resources.RU_87P4_addr_on, 270);
+            AddPicture("Addressing mode OFF", Resources.RU_87P4_addr_off, 10);
+            AddPicture("Addressing mode ON", Resources.RU_87P4_addr_on, 270);
             this.ClientSize = new Size(530, 300);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
