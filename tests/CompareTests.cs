@@ -36,13 +36,7 @@ namespace DCON_Utility_Pro_PC.Tests
                 EventCenter.COMNodeAdded -= added;
             }
 
-            Assert.Equal(new[] { "COM7", "COM98:Not exist" }, tree.Nodes.Cast<TreeNode>().Select(node => node.Text));
-            Assert.Equal(new[] {
-                " -ADC-8:01:6:0:N81:DCON:Loaded",
-                " -ADC-8:02:6:0:N81:DCON:[DIO16] Different module answered",
-                " -DAC-4:03:6:1:N81:DCON:Loaded",
-                " -DIO-16:04:6:0:N81:DCON:Not found" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(node => node.Text));
-            Assert.Equal(" -DIO-16:01:6:0:N81:DCON:Port 98 does not exist", tree.Nodes[1].Nodes[0].Text);
+            AssertExampleTree(tree);
             Assert.Equal(new short[] { 7, 98 }, portNodes);
 
             // The first line is split at TT, CC and FF, indented two spaces a letter of its title, and one.
@@ -55,6 +49,108 @@ namespace DCON_Utility_Pro_PC.Tests
             MethodInvokerClick(compare, tree.Nodes[0].Nodes[0]);
             configuration[5] = "FILTER = 60 Hz rejection";
             Assert.Equal(configuration, Field<RichTextBox>(compare, "rhIO").Text.Split('\n'));
+            compare.Close();
+        }
+
+        static void AssertExampleTree(TreeView tree)
+        {
+            Assert.Equal(new[] { "COM7", "COM98:Not exist" }, tree.Nodes.Cast<TreeNode>().Select(node => node.Text));
+            Assert.Equal(new[] {
+                " -ADC-8:01:6:0:N81:DCON:Loaded",
+                " -ADC-8:02:6:0:N81:DCON:[DIO16] Different module answered",
+                " -DAC-4:03:6:1:N81:DCON:Loaded",
+                " -DIO-16:04:6:0:N81:DCON:Not found" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(node => node.Text));
+            Assert.Equal(" -DIO-16:01:6:0:N81:DCON:Port 98 does not exist", tree.Nodes[1].Nodes[0].Text);
+        }
+
+        /// <summary>
+        /// Opens the comparison and lets it load the project, which it does at its first timer tick.
+        /// </summary>
+        static TreeView Load(frmCmpSearchMap compare)
+        {
+            Open(compare);
+            Pump(20000, () => Field<int>(compare, "ticks") > 0);
+            return Field<TreeView>(compare, "treeV");
+        }
+
+        /// <summary>
+        /// Writes each line as openssl encrypts it with the password "secret", as the README says.
+        /// </summary>
+        static void WriteEncrypted(string file, IEnumerable<string> lines)
+        {
+            File.WriteAllLines(file, lines.Select(line =>
+            {
+                if (line == "[COMMENT]" || line == "[END]") return line;
+                ProcessStartInfo start = new ProcessStartInfo("openssl", "enc -aes-256-cbc -pbkdf2 -a -A -pass pass:secret");
+                start.UseShellExecute = false;
+                start.RedirectStandardInput = true;
+                start.RedirectStandardOutput = true;
+                using (Process openssl = Process.Start(start))
+                {
+                    openssl.StandardInput.Write(line);
+                    openssl.StandardInput.Close();
+                    return openssl.StandardOutput.ReadToEnd();
+                }
+            }));
+        }
+
+        [Fact]
+        public void AnEncryptedProjectIsComparedWithItsPassword()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "dcon-encrypted");
+            Directory.CreateDirectory(Path.Combine(folder, "config"));
+            try
+            {
+                foreach (string name in new[] { "example.txt", Path.Combine("config", "example.dat"), Path.Combine("config", "example.cfg") })
+                    WriteEncrypted(Path.Combine(folder, name), File.ReadAllLines(Path.Combine(RepoRoot, "examples", name)));
+                frmCmpSearchMap compare = new frmCmpSearchMap(Path.Combine(folder, "example.txt").Replace('/', '\\'), "secret");
+                AssertExampleTree(Load(compare));
+                compare.Close();
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>
+        /// Blank lines at the end, a description missing and one that is not split at TT, CC and
+        /// FF, a Modbus line without its record and with fewer descriptions than parameters, and
+        /// a click on another port while the project loads.
+        /// </summary>
+        [Fact]
+        public void AnUnevenProjectLoadsWhole()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "dcon-uneven");
+            Directory.CreateDirectory(Path.Combine(folder, "config"));
+            File.WriteAllLines(Path.Combine(folder, "uneven.txt"), new[] { "[COMMENT]", "[END]", "ID;Alias;Firmware;Port;Address;Baudrate;Checksum;Format;Protocol",
+                "DIO16;DIO-16;A1.00;98;01;6;0;N81;DCON", "ADC8;ADC-8;B1.10;98;02;6;0;N81;MRTU", "ADC8;ADC-8;A2.00;7;01;6;0;N81;DCON", "", "" });
+            File.WriteAllLines(Path.Combine(folder, "config", "uneven.dat"), new[] { "[COM98:01:6:0:N81:DCON]", "CONFIG=%0101400600", "FILTER=~01A1", "END",
+                "[COM98:02:6:0:N81:MRTU]", "Type Code=40257", "END", "[COM7:01:6:0:N81:DCON]", "CONFIG=%0101080600", "END" });
+            File.WriteAllLines(Path.Combine(folder, "config", "uneven.cfg"), new[] { "[COM98:01:6:0:N81:DCON]", "CONFIG=Type 40", "END",
+                "[COM98:02:6:0:N81:MRTU]", "Type Code=Type 08", "END", "[COM7:01:6:0:N81:DCON]", "CONFIG=TT08 CC06 FF00", "END" });
+            frmCmpSearchMap compare = new frmCmpSearchMap(Path.Combine(folder, "uneven.txt").Replace('/', '\\'), "");
+            TreeView tree = Field<TreeView>(compare, "treeV");
+            Action<short> click = port => { if (port == 7) MethodInvokerClick(compare, tree.Nodes[0]); };
+            EventCenter.COMNodeAdded += click;
+            try
+            {
+                Load(compare);
+            }
+            finally
+            {
+                EventCenter.COMNodeAdded -= click;
+                Directory.Delete(folder, true);
+            }
+
+            Assert.Equal(new[] { "COM98:Not exist", "COM7" }, tree.Nodes.Cast<TreeNode>().Select(node => node.Text));
+            Assert.Equal(new[] { " -DIO-16:01:6:0:N81:DCON:Port 98 does not exist", " -ADC-8:02:6:0:N81:MRTU:Port 98 does not exist" },
+                tree.Nodes[0].Nodes.Cast<TreeNode>().Select(node => node.Text));
+            Assert.Equal(" -ADC-8:01:6:0:N81:DCON:Loaded", tree.Nodes[1].Nodes[0].Text);
+            MethodInvokerClick(compare, tree.Nodes[0].Nodes[0]);
+            Assert.Equal(new[] { "VERSION = A1.00", "CONFIG = Type 40", "FILTER = ", "" }, Field<RichTextBox>(compare, "rhFile").Text.Split('\n'));
+            MethodInvokerClick(compare, tree.Nodes[0].Nodes[1]);
+            Assert.Equal(new[] { "VERSION = B1.10", "Type Code = Type 08", "" }, Field<RichTextBox>(compare, "rhFile").Text.Split('\n'));
             compare.Close();
         }
 

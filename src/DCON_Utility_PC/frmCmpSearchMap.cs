@@ -307,6 +307,7 @@ namespace DCON_Utility_PC
             io.tempTitleList.Clear();
             io.tempCmdList.Clear();
             io.tempDescList.Clear();
+            io.tempRecList.Clear();
             StreamReader sr = new StreamReader(file, System.Text.Encoding.Default);
             while (!sr.EndOfStream)
             {
@@ -326,11 +327,12 @@ namespace DCON_Utility_PC
                             // A .dat line is "title=command", optionally followed by "=record".
                             // The sample in the summary, "DO0,0=TY1FF0;0;254", gives the title
                             // "DO0,0" and the command "TY1FF0;0;254". A record is kept only when
-                            // there are exactly three parts.
+                            // there are exactly three parts; a missing command or record is empty,
+                            // so the three lists stay in step.
                             string[] list1 = strLine.Split('=');
                             if (list1.Length > 0) io.tempTitleList.Add(list1[0].Trim());
-                            if (list1.Length > 1) io.tempCmdList.Add(list1[1].Trim());
-                            if (list1.Length == 3) io.tempRecList.Add(list1[2].Trim());
+                            io.tempCmdList.Add(list1.Length > 1 ? list1[1].Trim() : string.Empty);
+                            io.tempRecList.Add(list1.Length == 3 ? list1[2].Trim() : string.Empty);
                         }
                     }
                 }
@@ -380,6 +382,8 @@ namespace DCON_Utility_PC
                 if (strLine == key) flag = 1;			// Detect [Commands] tag
             }
             sr.Close();
+            // Titles that the .cfg section has no description for get an empty one.
+            while (io.tempDescList.Count < io.tempTitleList.Count) io.tempDescList.Add(string.Empty);
 
             if (io.tempTitleList.Count > 0)
             {
@@ -447,22 +451,22 @@ namespace DCON_Utility_PC
             int lines = 0;
             List<string> list = new List<string>();
             bool allow = false;
-            // The first pass keeps only the lines after "[END]". Only lines longer than 10
-            // characters count towards the progress maximum.
+            // The first pass keeps only the lines after "[END]", and each of them counts towards
+            // the progress maximum.
             while (!sr1.EndOfStream)
             {
                 string strLine = sr1.ReadLine();
                 if (allow) 
                 {
                     list.Add(strLine);
-                    if (strLine.Length > 10) lines++;
+                    lines++;
                 }
                 if (strLine == "[END]") allow = true;
             }
             pBar.Maximum = lines;
             sr1.Close();
 
-            string inputPassword = string.Empty;
+            string inputPassword = password;
             if (inputPassword != password)
             {
                 MessageBox.Show("Wrong Password");
@@ -478,7 +482,12 @@ namespace DCON_Utility_PC
                 {
                     string strLine = list[i];
                     if (inputPassword == string.Empty) line = strLine;
-                    else line = winPlatform.Decrypt(password, strLine);
+                    else
+                    {
+                        // A line that the password does not decrypt means the password is wrong.
+                        try { line = winPlatform.Decrypt(password, strLine); }
+                        catch (Exception) { MessageBox.Show("Wrong Password"); break; }
+                    }
                     pBar.Value = i;
                     // DoEvents repaints the progress bar, but it also lets tree clicks and other
                     // form events run in the middle of this loop. Those handlers can reassign
@@ -498,8 +507,8 @@ namespace DCON_Utility_PC
                                 searchedIO.module.Firmware = searchedIO.module.configFirmware;
                                 Document.LoadModuleINI(searchedIO.module.Aliases, ref searchedIO);
                                 searchedIO.CheckProtocolSupport(ref searchedIO, Utility.Debug);
-                                if (searchedIO.module.ID.Substring(0, 2) != "80" || searchedIO.module.ID.Substring(0, 2) != "90" ||
-                                    searchedIO.module.ID.Substring(0, 2) != "81" || searchedIO.module.ID.Substring(0, 2) != "91")
+                                if (searchedIO.module.ID.Substring(0, 2) != "80" && searchedIO.module.ID.Substring(0, 2) != "90" &&
+                                    searchedIO.module.ID.Substring(0, 2) != "81" && searchedIO.module.ID.Substring(0, 2) != "91")
                                 {
                                     List<string> Commands = LoadSearchConfig(ref searchedIO, dir);               //兩種檔案中指令欄位取代
                                 }
@@ -551,8 +560,9 @@ namespace DCON_Utility_PC
                                     AddCOMNode(currentPort);
                                     EventCenter.OnAddCOMNode(searchedIO.usePort);
                                 }
-                                // For the later records of the same port, currentPort is still the
-                                // port opened for the first record of that group.
+                                // For the later records of the same port, currentPort is taken again
+                                // from the pool, as a tree click during DoEvents may have changed it.
+                                currentPort = ClientPool.GetClientPort(searchedIO.usePort);
                                 if (currentPort.existState == (int)COMSocketState.COM_OPEN_SUCCESS)                      //開port成功
                                 {
                                     testIO = new CIO(); short result = -1; string testModuleID = string.Empty, testModuleID1 = string.Empty;
@@ -869,7 +879,7 @@ namespace DCON_Utility_PC
                         {
                             if (pos == 0) // 打印第一个元素
                             {
-                                if (str1.Length > 0)
+                                if (HasTypeMarkers(str1))
                                 {
                                     string text1 = string.Empty;
                                     int j = 0;
@@ -880,8 +890,8 @@ namespace DCON_Utility_PC
                                     // appear in that order after the "=". For example, "A = TTx
                                     // CCy FFz" gives ttPos 4, ccPos 8 and ffPos 12, producing "A
                                     // =", "TTx", "CCy" and "FFz". If a marker is missing or out of
-                                    // order, Substring throws. A title that itself contains a
-                                    // marker shifts the split.
+                                    // order, the entry is shown whole. A title that itself contains
+                                    // a marker shifts the split.
                                     int ttPos = str1.IndexOf("TT");
                                     int ccPos = str1.IndexOf("CC");
                                     int ffPos = str1.IndexOf("FF");
@@ -929,7 +939,7 @@ namespace DCON_Utility_PC
                                     string commandDesc1 = gIO.cmdDescList[index];
                                     if (pos == 0)
                                     {
-                                        if (commandDesc.Length > 0 && commandDesc1.Length > 0)
+                                        if (commandDesc.Length > 0 && commandDesc1.Length > 0 && HasTypeMarkers(str1) && HasTypeMarkers(str2))
                                         {
                                             string text1 = string.Empty;
                                             int j = 0;
@@ -1038,6 +1048,7 @@ namespace DCON_Utility_PC
                 {
                     foreach (string t in gIO.modGETTitleList)
                     {
+                        if (index >= gIO.tempDescList.Count) break;
                         string temp = t;
                         string str1 = string.Format("{0} = {1}", temp, gIO.tempDescList[index]);
                         if (gIO.isOffline)
@@ -1069,6 +1080,16 @@ namespace DCON_Utility_PC
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Whether a first description line holds "TT", "CC" and "FF" in that order after its
+        /// first character, so that it can be split at them.
+        /// </summary>
+        private static bool HasTypeMarkers(string line)
+        {
+            int ttPos = line.IndexOf("TT");
+            return ttPos > 0 && line.IndexOf("CC") > ttPos && line.IndexOf("FF") > line.IndexOf("CC");
         }
 
         public void AppendText(RichTextBox box, string text, Color backColor, Color frontColor)
@@ -1140,7 +1161,7 @@ namespace DCON_Utility_PC
                 if (temp[1].IndexOf("S") >= 0)  //S1:-:-:N81 -> Slot : X , COM: -
                 {
                     //ONLY has RS-232
-                    io.slotLocate = Convert.ToInt16(temp[1].Substring(1));
+                    io.slotLocate = Convert.ToInt16(temp[1].Substring(1), 16);
                     if (temp[2] == "-")
                     {
                         io.module.moduleType = (short)ModuleType.Backplane; io.netAddress = (int)NetAddress.BACKPLANE_SLOT;
@@ -1175,7 +1196,7 @@ namespace DCON_Utility_PC
                                 io.useStopBit = (short)StopBit.OneStopBit;
                                 break;
                         }
-                        io.useProtocol = Convert.ToInt16(temp[5]);//DCON、Modbus RTU等
+                        io.useProtocol = (short)Array.IndexOf(Var.protocolFormat, temp[5]);//DCON、Modbus RTU等
                     }
                 }
                 else                            //3B:9600:8:N81:DCON   or 1:9600:8:N81:DCON
