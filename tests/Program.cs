@@ -5,6 +5,7 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using DCON_Utility_PC;
 using LANNOTRA;
 using Xunit;
 
@@ -74,6 +75,16 @@ namespace DCON_Utility_Pro_PC.Tests
                 foreach (string verb in new[] { "comport", "language", "faq", "whatsnew", "comment VERSION", "comments FILE", "compare FILE", "87pn" })
                     Assert.Contains(verb, output);
             }
+        }
+
+        [Fact]
+        public void TheSplashPictureIsPaintedBeforeItCloses()
+        {
+            frmBMP splash = new frmBMP();
+            int painted = 0;
+            Field<PictureBox>(splash, "pBox").Paint += (sender, e) => painted++;
+            splash.ShowDialog();
+            Assert.NotEqual(0, painted);
         }
     }
 }

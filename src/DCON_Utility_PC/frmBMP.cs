@@ -65,17 +65,20 @@ using LANNOTRA;
 			this.Name = "frmBMP";
 			this.Text = "Form2";
 			this.Deactivate += new System.EventHandler(this.Startup_Deactivate);
-			this.Load += new System.EventHandler(this.frmBMP_Load);
+			this.Shown += new System.EventHandler(this.frmBMP_Load);
 			this.ResumeLayout(false);
 
 		}
 		/// <summary>
-		/// Blocks the UI thread for two seconds before closing, so no other message on this thread
-		/// is handled meanwhile.
+		/// Runs once the form is shown: lets the picture paint, then blocks the UI thread for two
+		/// seconds before closing, so no other message on this thread is handled meanwhile.
 		/// </summary>
 		private void frmBMP_Load(object sender, System.EventArgs e)
 		{
+			Application.DoEvents();
 			System.Threading.Thread.Sleep(2000);
+			// Closing deactivates the form, which must not close it a second time.
+			this.Deactivate -= new System.EventHandler(this.Startup_Deactivate);
 			Close();
 		}
 
