@@ -1,3 +1,5 @@
+using System.IO;
+using System.IO.Ports;
 using System.Linq;
 using System.Windows.Forms;
 using DCON_Utility_PC;
@@ -38,6 +40,19 @@ namespace DCON_Utility_Pro_PC.Tests
             Assert.Equal(new[] { true, false, true, false, true, true, false, true, true, true, false },
                 new[] { "baud3", "baud6", "baud10", "check0", "check1", "dcon", "ascii", "rtu", "n81", "e81", "o81" }.Select(name => Field<CheckBox>(dialog, name).Checked));
             dialog.Close();
+        }
+
+        [Fact]
+        public void StartSearchWithATimeoutThatIsNoNumberStillClosesThePort()
+        {
+            frmComportOption dialog = Open(new frmComportOption());
+            Field<ComboBox>(dialog, "cboComport").SelectedItem = "COM7";
+            Field<TextBox>(dialog, "txtTimeout").Text = "abc";
+            Field<Button>(dialog, "btnOK").PerformClick();
+            Assert.Contains("Exit Exception Input string was not in a correct format.", File.ReadAllText(Path.Combine(AppPath, "system", "Trace.log")));
+            ClientPort port = Field<ClientPort>(dialog, "clientP");
+            Assert.False(port.opened);
+            Assert.False(Field<SerialPort>(port, "serial").IsOpen);
         }
 
         [Fact]

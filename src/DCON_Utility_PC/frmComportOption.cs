@@ -699,6 +699,7 @@ namespace DCON_Utility_PC
                 this.e81.Checked = clientP.sOption.useEven;
                 this.e81.Enabled = isBaseOnWinPlatform;
                 this.o81.Checked = clientP.sOption.useOdd;
+                this.o81.Enabled = isBaseOnWinPlatform;
                 this.ckRUAddrMode.Checked = clientP.sOption.needRUAddrMode;
                 this.ckLoadIOConfig.Checked = clientP.sOption.needLoadIOConfig;
                 this.ckRUAddrMode.Enabled = isBaseOnWinPlatform;
@@ -1141,7 +1142,8 @@ namespace DCON_Utility_PC
 
         /// <summary>
         /// Runs on every close. A failure in any step is logged and the remaining steps are
-        /// skipped. The close is not cancelled, so the dialog still shuts.
+        /// skipped, but the port is closed all the same. The close is not cancelled, so the dialog
+        /// still shuts.
         /// </summary>
         private void frmComportOption_FormClosing(object sender, FormClosingEventArgs e)
         {
@@ -1154,14 +1156,17 @@ namespace DCON_Utility_PC
                 activePort = Convert.ToInt16(strAry[0].Substring(3));
 
                 SaveOptions();
-                clientP.Close();
-                // The flag is cleared here, so LoadClientOption will again fill the controls for
-                // this port the next time it is selected.
-                clientP.opened = false;
             }
             catch (Exception ee)
             {
                 Document.TLog("Test Exit", "Exit Exception " + ee.Message);
+            }
+            finally
+            {
+                clientP.Close();
+                // The flag is cleared here, so LoadClientOption will again fill the controls for
+                // this port the next time it is selected.
+                clientP.opened = false;
             }
         }
     }
