@@ -37,6 +37,18 @@ namespace DCON_Utility_Pro_PC.Tests
         }
 
         [Fact]
+        public void AnEnglishTableInAnotherOrderStillGivesEachControlItsCaption()
+        {
+            string english = Path.Combine(AppPath, "system", "lang", "English");
+            Directory.CreateDirectory(english);
+            File.WriteAllLines(Path.Combine(english, "Language.txt"), new[] { "Language:=Language:", "Sort=Sort", "OK=OK", "Save as language=Save as language" });
+            File.WriteAllText(Path.Combine(AppPath, "system", "Tool.ini"), "Language.LangSaved=1\n");
+            frmLanguage dialog = ChooseLanguage(1);
+            Assert.Equal(new[] { "語言:", "確定", "排序" }, new[] { Field<Label>(dialog, "lbLanguage").Text,
+                Field<Button>(dialog, "btnSaveAs").Text, Field<Button>(dialog, "btnAdd").Text });
+        }
+
+        [Fact]
         public void SortShowsTheLanguageInUseFirstTheNextTime()
         {
             ChooseLanguage(1);

@@ -35,9 +35,9 @@ namespace DCON_Utility_PC
         /// </summary>
         int usingIndex = 0;
         /// <summary>
-        /// Every caption LoadUIText writes, in the order it writes them. RefreshUIText searches
-        /// this list to recognise translated controls and overwrites entries in place; nothing here
-        /// clears it, so each further LoadUIText call appends more entries.
+        /// Every caption LoadUIText writes, in the order it writes them. RefreshUIText first puts
+        /// in its place the captions of the table in use, by their position in the table, then
+        /// searches it to recognise translated controls and overwrites entries in place.
         /// </summary>
         List<string> preUIText = new List<string>();
 
@@ -481,7 +481,8 @@ namespace DCON_Utility_PC
 
         /// <summary>
         /// Retranslates controls that LoadUIText already translated. A control's trimmed caption is
-        /// searched in preUIText, and the match position k indexes the freshly loaded gIO.uiValue,
+        /// searched in preUIText, which then holds the captions of the table in use in the table's
+        /// order, and the match position k indexes the freshly loaded gIO.uiValue,
         /// which becomes both the new caption and preUIText[k], so a later refresh can find the
         /// control again. Example: with preUIText = ["Ajouter", "Enregistrer"], a button showing
         /// "Enregistrer" gives k = 1, so the button and preUIText[1] both take uiValue[1]. A
@@ -491,6 +492,9 @@ namespace DCON_Utility_PC
         {
             int ui_count = 0;
 
+            // The captions shown come from the table loaded before, so a caption's position there
+            // is its position in the table reloaded below.
+            preUIText = new List<string>(gIO.uiValue);
             // Reloads gIO.uiName and gIO.uiValue by ref after ChangeLanguage has run in
             // btnSaveAs_Click.
             LANNOTRA.Document.LoadUIText(ref gIO);
