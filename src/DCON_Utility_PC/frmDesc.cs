@@ -75,7 +75,8 @@ namespace DCON_Utility_PC
                 {
                     // Encoding.Default is the system ANSI code page, so a file written under
                     // another code page can read back with wrong characters.
-                    StreamReader sr = new StreamReader(filePath, Encoding.Default);
+                    // The using block closes the file also when Decrypt or ReadLine throws.
+                    using (StreamReader sr = new StreamReader(filePath, Encoding.Default))
                     while (!sr.EndOfStream)
                     {
                         String tmpStr = sr.ReadLine();
@@ -100,7 +101,6 @@ namespace DCON_Utility_PC
                             }
                         }
                     }
-                    sr.Close();
                 }
             }
 

@@ -29,10 +29,8 @@ using LANNOTRA;
 
 		System.Collections.Generic.List<string> folders = new System.Collections.Generic.List<string>();
 		/// <summary>
-		/// Handler for the list boxes built in frmFAQ_Load. The (object) cast makes this a
-		/// reference comparison, which matches because each Tag is the same string instance taken
-		/// from folders. The first folder's list opens under english, every other folder's list
-		/// under tranditional_chinese.
+		/// Handler for the list boxes built in frmFAQ_Load. A list's file opens from its own folder,
+		/// the one its Tag names.
 		/// </summary>
 		void SelectFAQ(object sender, System.EventArgs e)
 		{
@@ -40,10 +38,7 @@ using LANNOTRA;
 			if ((obj.Items.Count > 0))
 			{
 				string str = (string)obj.Items[obj.SelectedIndex];
-				if ((obj.Tag == (object)folders[0]))
-					OpenFAQ("english\\" + str);
-				else
-					OpenFAQ("tranditional_chinese\\" + str);
+				OpenFAQ((string)obj.Tag + "\\" + str);
 			}
 		}
 
@@ -211,9 +206,11 @@ using LANNOTRA;
 			// folderPath but opened from here, so both must name the same folder. Start uses the
 			// shell by default on .NET Framework, so the file opens in its associated program.
 			string strFileName = LANNOTRA.Platform.GetAppPath() + "\\FAQ\\" + filePath;
-			System.Diagnostics.Process myProcess = new System.Diagnostics.Process();
-			myProcess.StartInfo.FileName = strFileName;
-			myProcess.Start();
+			using (System.Diagnostics.Process myProcess = new System.Diagnostics.Process())
+			{
+				myProcess.StartInfo.FileName = strFileName;
+				myProcess.Start();
+			}
 		}
 
 		/// <summary>

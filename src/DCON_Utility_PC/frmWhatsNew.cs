@@ -73,11 +73,12 @@ namespace DCON_Utility_PC
         private void OpenNews(string filePath, int type)
         {
             string file = LANNOTRA.Platform.GetAppPath() + "\\system\\" + filePath;
-            StreamReader SR = new StreamReader(file, Encoding.Default);
             string list_tc = string.Empty;
             string list_en = string.Empty;
 
-            // ReadLine strips the line ending, so each item holds only the line text.
+            // ReadLine strips the line ending, so each item holds only the line text. The using
+            // statement closes the file when the loop ends or throws.
+            using (StreamReader SR = new StreamReader(file, Encoding.Default))
             while (!SR.EndOfStream)
             {
                 if (type == 0)

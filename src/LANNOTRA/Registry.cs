@@ -33,9 +33,10 @@ namespace LANNOTRA
 
 			string app = "DCON_Utility_Pro_PC.exe"; // for IE versions
 
+			RegistryKey rk = null;
 			try
 			{
-				RegistryKey rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(path, false);
+				rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(path, false);
 
 				if (rk == null)
 				{
@@ -53,8 +54,10 @@ namespace LANNOTRA
 
 					if (obj == null)
 					{
+						rk.Close();
 						rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(path, RegistryKeyPermissionCheck.ReadWriteSubTree);
 						obj = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(path, RegistryKeyPermissionCheck.ReadWriteSubTree);
+						((RegistryKey)obj).Close();
 
 						Version v = Environment.OSVersion.Version;
 
@@ -72,13 +75,16 @@ namespace LANNOTRA
 						{
 							rk.SetValue(fname, 8000, RegistryValueKind.DWord);
 						}
-						rk.Close();
 					}
 				}
 			}
 			catch (Exception exc)
 			{
 				Console.WriteLine(exc); // Getting access to the Registry is not allowed
+			}
+			finally
+			{
+				if (rk != null) rk.Close();
 			}
 
 		}
@@ -99,11 +105,12 @@ namespace LANNOTRA
 			theScope.Connect();
 
 			ObjectQuery theQuery = new ObjectQuery("SELECT * FROM Win32_Processor");
-			ManagementObjectSearcher theSearch = new ManagementObjectSearcher(theScope, theQuery);
-
 			bool ret = false;
-			foreach (ManagementObject mo in theSearch.Get())
+			using (ManagementObjectSearcher theSearch = new ManagementObjectSearcher(theScope, theQuery))
+			using (ManagementObjectCollection theResults = theSearch.Get())
+			foreach (ManagementObject mo in theResults)
 			{
+				using (mo)
 				if ((mo.GetPropertyValue("AddressWidth").ToString().Trim() == "64"))
 				{
 					ret = true;
