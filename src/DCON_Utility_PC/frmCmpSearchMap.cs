@@ -393,8 +393,7 @@ namespace DCON_Utility_PC
                     int pos = 0;
                     foreach (string title in io.tempTitleList)
                     {
-                        string temp = title;
-                        io.offlineTitleList.Add(temp); io.cmdDescList.Add(io.tempDescList[pos]); io.offlineCmdList.Add(io.tempCmdList[pos]);
+                        io.offlineTitleList.Add(title); io.cmdDescList.Add(io.tempDescList[pos]); io.offlineCmdList.Add(io.tempCmdList[pos]);
                         pos++;
                     }
                 }
@@ -406,7 +405,6 @@ namespace DCON_Utility_PC
                     int pos = 0;
                     foreach (string title in io.tempTitleList)
                     {
-                        string temp = title;
                         int index = 0;
                         // Only titles already present in modGETTitleList are overwritten, in
                         // place, at that list's index. File titles not in the list are dropped, so
@@ -414,7 +412,7 @@ namespace DCON_Utility_PC
                         // modGETTitleList.
                         foreach (string t in io.modGETTitleList)
                         {
-                            if (temp == t)
+                            if (title == t)
                             {
                                 io.cmdDescList[index] = io.tempDescList[pos];
                                 io.modGETCmdList[index] = io.tempCmdList[pos];
@@ -925,8 +923,7 @@ namespace DCON_Utility_PC
                                 index = 0;
                                 foreach (string title2 in gIO.offlineTitleList)
                                 {
-                                    string temp = title2;
-                                    if (temp == title)
+                                    if (title2 == title)
                                     {
                                         matchFlag = true;
                                         break;
@@ -1049,8 +1046,7 @@ namespace DCON_Utility_PC
                     foreach (string t in gIO.modGETTitleList)
                     {
                         if (index >= gIO.tempDescList.Count) break;
-                        string temp = t;
-                        string str1 = string.Format("{0} = {1}", temp, gIO.tempDescList[index]);
+                        string str1 = string.Format("{0} = {1}", t, gIO.tempDescList[index]);
                         if (gIO.isOffline)
                         {
                             // Offline, entries with an empty description are not shown.
@@ -1062,7 +1058,7 @@ namespace DCON_Utility_PC
                             {
                                 if (gIO.modGETTitleList.Count > 0 && gIO.cmdDescList.Count > 0)
                                 {
-                                    string str2 = string.Format("{0} = {1}", temp, gIO.cmdDescList[index]);
+                                    string str2 = string.Format("{0} = {1}", t, gIO.cmdDescList[index]);
                                     if (str2 != str1)
                                     {
                                         AppendText(rhIO, ">> " + str2, Color.Yellow, Color.Black);
@@ -1349,8 +1345,7 @@ namespace DCON_Utility_PC
                             index = 0;
                             foreach (string uiText in gIO.uiName)
                             {
-                                string tempStr = uiText;
-                                if (tabC.TabPages[i].Text.Trim() == tempStr)
+                                if (tabC.TabPages[i].Text.Trim() == uiText)
                                 {
                                     tabC.TabPages[i].Text = gIO.uiValue[index]; break;
                                 }
@@ -1378,8 +1373,7 @@ namespace DCON_Utility_PC
                                         index = 0;
                                         foreach (string uiText in gIO.uiName)
                                         {
-                                            string tempStr = uiText;
-                                            if (tabC1.TabPages[j].Text.Trim() == tempStr)
+                                            if (tabC1.TabPages[j].Text.Trim() == uiText)
                                             {
                                                 tabC1.TabPages[j].Text = gIO.uiValue[index]; break;
                                             }
@@ -1404,8 +1398,7 @@ namespace DCON_Utility_PC
                                                 index = 0;
                                                 foreach (string uiText in gIO.uiName)
                                                 {
-                                                    string tempStr = uiText;
-                                                    if (c3.Text.Trim() == tempStr)
+                                                    if (c3.Text.Trim() == uiText)
                                                     {
                                                         c3.Text = gIO.uiValue[index]; break;
                                                     }
@@ -1420,8 +1413,7 @@ namespace DCON_Utility_PC
                                     index = 0;
                                     foreach (string uiText in gIO.uiName)
                                     {
-                                        string tempStr = uiText;
-                                        if (c2.Text.Trim() == tempStr)
+                                        if (c2.Text.Trim() == uiText)
                                         {
                                             c2.Text = gIO.uiValue[index]; break;
                                         }
@@ -1439,8 +1431,7 @@ namespace DCON_Utility_PC
                         index = 0;
                         foreach (string uiText in gIO.uiName)
                         {
-                            string tempStr = uiText;
-                            if (control.Text.Trim() == tempStr)
+                            if (control.Text.Trim() == uiText)
                             {
                                 control.Text = gIO.uiValue[index]; break;
                             }

@@ -835,8 +835,7 @@ namespace DCON_Utility_PC
                 bool isExist = false;
                 foreach (string item in lstPort.Items)
                 {
-                    string selText = item;
-                    string[] strAry = selText.Split(':');
+                    string[] strAry = item.Split(':');
                     int port  = Convert.ToInt16(strAry[0].Substring(3));
 
                     if (port == clientP.portNum)
@@ -934,8 +933,7 @@ namespace DCON_Utility_PC
                             // uiValue.
                             foreach (string itemS in gIO.uiName)
                             {
-                                string searchText = itemS;
-                                if (conTab.TabPages[j].Text.Trim() == searchText)
+                                if (conTab.TabPages[j].Text.Trim() == itemS)
                                 {
                                     conTab.TabPages[j].Text = gIO.uiValue[k];
                                     break;
@@ -961,8 +959,7 @@ namespace DCON_Utility_PC
                                         k = 0;
                                         foreach (string itemS in gIO.uiName)
                                         {
-                                            string searchText = itemS;
-                                            if (innerTab.TabPages[l].Text.Trim() == searchText)
+                                            if (innerTab.TabPages[l].Text.Trim() == itemS)
                                             {
                                                 innerTab.TabPages[l].Text = gIO.uiValue[k];
                                                 break;
@@ -984,8 +981,7 @@ namespace DCON_Utility_PC
                                             k = 0;
                                             foreach (string itemS in gIO.uiName)
                                             {
-                                                string searchText = itemS;
-                                                if (child2.Text.Trim() == searchText)
+                                                if (child2.Text.Trim() == itemS)
                                                 {
                                                     child2.Text = gIO.uiValue[k];
                                                     break;
@@ -1003,8 +999,7 @@ namespace DCON_Utility_PC
                                     k = 0;
                                     foreach (string itemS in gIO.uiName)
                                     {
-                                        string searchText = itemS;
-                                        if (child.Text.Trim() == searchText)
+                                        if (child.Text.Trim() == itemS)
                                         {
                                             child.Text = gIO.uiValue[k];
                                             break;
@@ -1023,8 +1018,7 @@ namespace DCON_Utility_PC
                         int k = 0;
                         foreach (string itemS in gIO.uiName)
                         {
-                            string searchText = itemS;
-                            if (conL.Text.Trim() == searchText)
+                            if (conL.Text.Trim() == itemS)
                             {
                                 conL.Text = gIO.uiValue[k];
                                 break;

@@ -267,8 +267,7 @@ using LANNOTRA;
 								i = 0;
 									foreach (string s0 in gIO.uiName)
 									{
-										string tTxt = s0;
-										if ((tc.TabPages[k].Text.Trim() == tTxt))
+										if ((tc.TabPages[k].Text.Trim() == s0))
 										{
 											tc.TabPages[k].Text = gIO.uiValue[i];
 											break;
@@ -296,8 +295,7 @@ using LANNOTRA;
 												i = 0;
 												foreach (string s20 in gIO.uiName)
 												{
-													string tTxt2 = s20;
-													if ((tc2.TabPages[k2].Text.Trim() == tTxt2))
+													if ((tc2.TabPages[k2].Text.Trim() == s20))
 													{
 														tc2.TabPages[k2].Text = gIO.uiValue[i];
 														break;
@@ -322,8 +320,7 @@ using LANNOTRA;
 															i = 0;
 																foreach (string s5 in gIO.uiName)
 																{
-																	string tTxt5 = s5;
-																	if ((c3.Text.Trim() == tTxt5))
+																	if ((c3.Text.Trim() == s5))
 																	{
 																		c3.Text = gIO.uiValue[i];
 																		break;
@@ -339,8 +336,7 @@ using LANNOTRA;
 											i = 0;
 												foreach (string s1 in gIO.uiName)
 												{
-													string tTxt1 = s1;
-													if ((c1.Text.Trim() == tTxt1))
+													if ((c1.Text.Trim() == s1))
 													{
 														c1.Text = gIO.uiValue[i];
 														break;
@@ -358,8 +354,7 @@ using LANNOTRA;
 							i = 0;
 								foreach (string s in gIO.uiName)
 								{
-									string tTxt = s;
-									if ((c.Text.Trim() == tTxt))
+									if ((c.Text.Trim() == s))
 									{
 										c.Text = gIO.uiValue[i];
 										break;

@@ -146,9 +146,7 @@ namespace DCON_Utility_PC
 
                             foreach (string ui_name in gIO.uiName)
                             {
-                                string compare_string = ui_name;
-
-                                if (tabControl.TabPages[i].Text.Trim() == compare_string)
+                                if (tabControl.TabPages[i].Text.Trim() == ui_name)
                                 {
                                     tabControl.TabPages[i].Text = gIO.uiValue[ui_count];
                                     preUIText.Add(gIO.uiValue[ui_count]);
@@ -184,9 +182,7 @@ namespace DCON_Utility_PC
 
                                         foreach (string ui_name in gIO.uiName)
                                         {
-                                            string compare_string = ui_name;
-
-                                            if (tabControlLv2.TabPages[j].Text.Trim() == compare_string)
+                                            if (tabControlLv2.TabPages[j].Text.Trim() == ui_name)
                                             {
                                                 tabControlLv2.TabPages[j].Text = gIO.uiValue[ui_count];
                                                 preUIText.Add(gIO.uiValue[ui_count]);
@@ -215,9 +211,7 @@ namespace DCON_Utility_PC
                                                 ui_count = 0;
                                                 foreach (string ui_name in gIO.uiName)
                                                 {
-                                                    string compare_string = ui_name;
-
-                                                    if (ctrlLv3.Text.Trim() == compare_string)
+                                                    if (ctrlLv3.Text.Trim() == ui_name)
                                                     {
                                                         ctrlLv3.Text = gIO.uiValue[ui_count];
                                                         preUIText.Add(gIO.uiValue[ui_count]);
@@ -240,9 +234,7 @@ namespace DCON_Utility_PC
 
                                     foreach (string ui_name in gIO.uiName)
                                     {
-                                        string compare_string = ui_name;
-
-                                        if (ctrlLv2.Text.Trim() == compare_string)
+                                        if (ctrlLv2.Text.Trim() == ui_name)
                                         {
                                             ctrlLv2.Text = gIO.uiValue[ui_count];
                                             preUIText.Add(gIO.uiValue[ui_count]);
@@ -268,9 +260,7 @@ namespace DCON_Utility_PC
 
                         foreach (string ui_name in gIO.uiName)
                         {
-                            string compare_string = ui_name;
-
-                            if (ctrl.Text.Trim() == compare_string)
+                            if (ctrl.Text.Trim() == ui_name)
                             {
                                 ctrl.Text = gIO.uiValue[ui_count];
                                 preUIText.Add(gIO.uiValue[ui_count]);
@@ -522,9 +512,7 @@ namespace DCON_Utility_PC
 
                             foreach (string ui_text in preUIText)
                             {
-                                string compare_string = ui_text;
-
-                                if (tabControl.TabPages[i].Text.Trim() == compare_string)
+                                if (tabControl.TabPages[i].Text.Trim() == ui_text)
                                 {
                                     tabControl.TabPages[i].Text = gIO.uiValue[ui_count];
                                     // Keeps preUIText in step with the screen: the stored entry is
@@ -557,9 +545,7 @@ namespace DCON_Utility_PC
 
                                         foreach (string ui_text2 in preUIText)
                                         {
-                                            string compare_string2 = ui_text2;
-
-                                            if (tabControlLv2.TabPages[j].Text.Trim() == compare_string2)
+                                            if (tabControlLv2.TabPages[j].Text.Trim() == ui_text2)
                                             {
                                                 tabControlLv2.TabPages[j].Text = gIO.uiValue[ui_count];
                                                 preUIText[ui_count] = gIO.uiValue[ui_count];
@@ -584,9 +570,7 @@ namespace DCON_Utility_PC
                                                 ui_count = 0;
                                                 foreach (string ui_text3 in preUIText)
                                                 {
-                                                    string compare_string3 = ui_text3;
-
-                                                    if (ctrlLv3.Text.Trim() == compare_string3)
+                                                    if (ctrlLv3.Text.Trim() == ui_text3)
                                                     {
                                                         ctrlLv3.Text = gIO.uiValue[ui_count];
                                                         preUIText[ui_count] = gIO.uiValue[ui_count];
@@ -606,9 +590,7 @@ namespace DCON_Utility_PC
 
                                     foreach (string ui_text in preUIText)
                                     {
-                                        string compare_string = ui_text;
-
-                                        if (ctrlLv2.Text.Trim() == compare_string)
+                                        if (ctrlLv2.Text.Trim() == ui_text)
                                         {
                                             ctrlLv2.Text = gIO.uiValue[ui_count];
                                             preUIText[ui_count] = gIO.uiValue[ui_count];
@@ -632,9 +614,7 @@ namespace DCON_Utility_PC
 
                         foreach (string ui_text in preUIText)
                         {
-                            string compare_string = ui_text;
-
-                            if (ctrl.Text.Trim() == compare_string)
+                            if (ctrl.Text.Trim() == ui_text)
                             {
                                 ctrl.Text = gIO.uiValue[ui_count];
                                 preUIText[ui_count] = gIO.uiValue[ui_count];

@@ -157,9 +157,7 @@ namespace DCON_Utility_PC
 
                             foreach (string ui_name in gIO.uiName)
                             {
-                                string compare_string = ui_name;
-
-                                if (tabControl.TabPages[i].Text.Trim() == compare_string)
+                                if (tabControl.TabPages[i].Text.Trim() == ui_name)
                                 {
                                     tabControl.TabPages[i].Text = gIO.uiValue[ui_count];
                                     break;
@@ -191,9 +189,7 @@ namespace DCON_Utility_PC
 
                                         foreach (string ui_name in gIO.uiName)
                                         {
-                                            string compare_string = ui_name;
-
-                                            if (tabControlLv2.TabPages[j].Text.Trim() == compare_string)
+                                            if (tabControlLv2.TabPages[j].Text.Trim() == ui_name)
                                             {
                                                 tabControlLv2.TabPages[j].Text = gIO.uiValue[ui_count];
                                                 break;
@@ -220,9 +216,7 @@ namespace DCON_Utility_PC
                                                 ui_count = 0;
                                                 foreach (string ui_name in gIO.uiName)
                                                 {
-                                                    string compare_string = ui_name;
-
-                                                    if (ctrlLv3.Text.Trim() == compare_string)
+                                                    if (ctrlLv3.Text.Trim() == ui_name)
                                                     {
                                                         ctrlLv3.Text = gIO.uiValue[ui_count];
                                                         break;
@@ -242,9 +236,7 @@ namespace DCON_Utility_PC
 
                                     foreach (string ui_name in gIO.uiName)
                                     {
-                                        string compare_string = ui_name;
-
-                                        if (ctrlLv2.Text.Trim() == compare_string)
+                                        if (ctrlLv2.Text.Trim() == ui_name)
                                         {
                                             ctrlLv2.Text = gIO.uiValue[ui_count];
                                             break;
@@ -266,9 +258,7 @@ namespace DCON_Utility_PC
 
                         foreach (string ui_name in gIO.uiName)
                         {
-                            string compare_string = ui_name;
-
-                            if (ctrl.Text.Trim() == compare_string)
+                            if (ctrl.Text.Trim() == ui_name)
                             {
                                 ctrl.Text = gIO.uiValue[ui_count];
                                 break;

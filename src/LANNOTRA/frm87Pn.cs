@@ -95,8 +95,7 @@ namespace LANNOTRA
                             i = 0;
                             foreach (string s in gIO.uiName)
                             {
-                                string temp2 = s;
-                                if (tabCtl.TabPages[tap].Text.Trim() == temp2)
+                                if (tabCtl.TabPages[tap].Text.Trim() == s)
                                 {
                                     tabCtl.TabPages[tap].Text = gIO.uiValue[i];
                                     break;
@@ -117,8 +116,7 @@ namespace LANNOTRA
                                         i = 0;
                                         foreach (string s in gIO.uiName)
                                         {
-                                            string temp2 = s;
-                                            if (tabCtl2.TabPages[tap2].Text.Trim() == temp2)
+                                            if (tabCtl2.TabPages[tap2].Text.Trim() == s)
                                             {
                                                 tabCtl2.TabPages[tap2].Text = gIO.uiValue[i];
                                                 break;
@@ -136,8 +134,7 @@ namespace LANNOTRA
                                                 i = 0;
                                                 foreach (string s in gIO.uiName)
                                                 {
-                                                    string temp2 = s;
-                                                    if (ctl3.Text.Trim() == temp2)
+                                                    if (ctl3.Text.Trim() == s)
                                                     {
                                                         ctl3.Text = gIO.uiValue[i];
                                                         break;
@@ -153,8 +150,7 @@ namespace LANNOTRA
                                     i = 0;
                                     foreach (string s in gIO.uiName)
                                     {
-                                        string temp2 = s;
-                                        if (ctl2.Text.Trim() == temp2)
+                                        if (ctl2.Text.Trim() == s)
                                         {
                                             ctl2.Text = gIO.uiValue[i];
                                             break;
@@ -171,10 +167,9 @@ namespace LANNOTRA
                         i = 0;
                         foreach (string s in gIO.uiName)
                         {
-                            string temp2 = s;
                             // Matching uses the current text, not the control name. Text with no
                             // entry in uiName stays unchanged, and the first match wins.
-                            if (ctl.Text.Trim() == temp2)
+                            if (ctl.Text.Trim() == s)
                             {
                                 ctl.Text = gIO.uiValue[i];
                                 break;
