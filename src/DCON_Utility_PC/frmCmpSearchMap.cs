@@ -251,7 +251,6 @@ namespace DCON_Utility_PC
             // them. At the designer width of 1504 this gives splitwidth 602, both panes 587 wide,
             // and rhFile at x = 892.
             int splitwidth = (this.Width - 300) / 2;
-            int splitheight = this.Height;
             rhIO.Width = splitwidth - 15;
             rhFile.Width = rhIO.Width;
             rhFile.Left = rhIO.Left + rhIO.Width + 5;
@@ -284,11 +283,10 @@ namespace DCON_Utility_PC
             // settings differ from those in the file finds no section.
             string key = "[" + Utility.ToIOCommStr(io) + "]";
             List<string> cmds = new List<string>();
-            string configFile = file;
             // The config files sit in a "config" folder beside the project file and take the
             // project name up to its first dot. For example, "C:\proj\my.map.txt" leads to
             // "C:\proj\config\my.dat" and "C:\proj\config\my.cfg".
-            string[] list = configFile.Split('\\');
+            string[] list = file.Split('\\');
             string fn = list[list.Length - 1];                  //file name
             string dir = string.Empty;
             int flag = 0;
@@ -436,14 +434,11 @@ namespace DCON_Utility_PC
         {
             this.Text = "Load Search Project file = " + file;
 
-            string dir = file;
-            string path = string.Empty;
             ushort calibrateFlag = 0;
             short compare = -1;
             short usePort = -1;
-            int preLength = 0;
             pBar.Value = 0;
-            string line = string.Empty, line1 = string.Empty;
+            string line = string.Empty;
 
             StreamReader sr1 = new StreamReader(file, System.Text.Encoding.Default);
             int lines = 0;
@@ -508,7 +503,7 @@ namespace DCON_Utility_PC
                                 if (searchedIO.module.ID.Substring(0, 2) != "80" && searchedIO.module.ID.Substring(0, 2) != "90" &&
                                     searchedIO.module.ID.Substring(0, 2) != "81" && searchedIO.module.ID.Substring(0, 2) != "91")
                                 {
-                                    List<string> Commands = LoadSearchConfig(ref searchedIO, dir);               //兩種檔案中指令欄位取代
+                                    LoadSearchConfig(ref searchedIO, file);               //兩種檔案中指令欄位取代
                                 }
                                 searchedIO.loadCheckErrorCode = 0;
                                 searchedIO.operateMode = 1;
@@ -869,7 +864,7 @@ namespace DCON_Utility_PC
                     {
                         pos++;
                         index = -1;
-                        string cmdStr = gIO.GetCmd(title, ref index);
+                        gIO.GetCmd(title, ref index);
                         if (index == -1) continue;
                         string str1 = string.Format("{0} = {1}", title, gIO.tempDescList[pos]);
                         string commandDesc = gIO.tempDescList[pos];
@@ -1142,8 +1137,7 @@ namespace DCON_Utility_PC
                         previousPort = currentPort;
                     }
                 }
-                string typeStr = addr;
-                temp = typeStr.Split(':');
+                temp = addr.Split(':');
                 string NAME = temp[0];
                 if (NAME.Substring(0, 1) == "-") NAME = NAME.Substring(1);
 
@@ -1454,7 +1448,6 @@ namespace DCON_Utility_PC
             // their text is empty.
             string ctlName = string.Empty;
             string ctlText = string.Empty;
-            string uiText = string.Empty;
             try
             {
                 foreach (Control control in this.Controls)
@@ -1557,7 +1550,6 @@ namespace DCON_Utility_PC
         private void frmCmpSearchMap_SizeChanged(object sender, EventArgs e)
         {
             int splitwidth = (this.Width - 300) / 2;
-            int splitheight = this.Height;
             // This repeats the layout from Load so the two panes keep equal widths when the window
             // is resized.
             rhIO.Width = splitwidth - 15;

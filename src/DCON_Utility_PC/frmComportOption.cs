@@ -1040,7 +1040,6 @@ namespace DCON_Utility_PC
         /// </summary>
         private void GetUIText()
         {
-            string moduleN = string.Empty;
             string ctrN = string.Empty;
             string ctrText = string.Empty;
 

@@ -284,7 +284,6 @@ namespace DCON_Utility_PC
         {
             String controlName = String.Empty;
             String controlText = String.Empty;
-            String controlInformation = String.Empty;
 
             try
             {

@@ -379,7 +379,6 @@ using LANNOTRA;
 		private void GetUIText()
 		{
 			string TagName = string.Empty;
-			string Name = string.Empty;
 			string Txt = string.Empty;
 			try
 			{

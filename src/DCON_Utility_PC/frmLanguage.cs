@@ -293,7 +293,6 @@ namespace DCON_Utility_PC
         {
             string ui_name = string.Empty;
             string ui_value = string.Empty;
-            string ui_value2 = string.Empty;
 
             try
             {
@@ -453,8 +452,6 @@ namespace DCON_Utility_PC
         /// </summary>
         private void btnSaveAs_Click(object sender, EventArgs e)
         {
-            string text = "[LANGUAGE]\n";
-            string content = rhLanguage.Text;
             if (cboLanguage.SelectedIndex >= 0)
             {
                 // The language is passed on by name, as the combo's displayed text.

@@ -289,7 +289,6 @@ namespace DCON_Utility_PC
         {
             string ui_name = string.Empty;
             string ui_value = string.Empty;
-            string ui_value2 = string.Empty;
 
             try
             {

@@ -191,7 +191,6 @@ namespace LANNOTRA
         {
             string name = string.Empty;
             string text = string.Empty;
-            string value = string.Empty;
             try
             {
                 foreach (Control ctl in this.Controls)
