@@ -657,7 +657,7 @@ namespace DCON_Utility_PC
                 // The index is the baud code, so code i maps to box baud{i}. Slots 0–2 are null
                 // because codes below 3 have no box. For example, code 6 is "9600" and code 10 is
                 // "115200".
-                CheckBox[] boties = { null, null, null,
+                CheckBox[] baudBoxes = { null, null, null,
                                   this.baud3, this.baud4,
                                   this.baud5, this.baud6,
                                   this.baud7, this.baud8,
@@ -669,8 +669,8 @@ namespace DCON_Utility_PC
                 // Every box is cleared first, so only the codes in the saved list end up checked.
                 for (i = 3; i <= 10; i++ )  //disable & uncheck all
                 {
-                    boties[i].Checked = false;
-                    boties[i].Enabled = isBaseOnWinPlatform;
+                    baudBoxes[i].Checked = false;
+                    baudBoxes[i].Enabled = isBaseOnWinPlatform;
                 }
                 for (i = 0; i < clientP.sOption.baudrate.Count;i++ )  //change the baudrate scan set
                 {
@@ -678,7 +678,7 @@ namespace DCON_Utility_PC
                     // Codes under 3 are skipped because their slots are null.
                     if (index >= 3)
                     {
-                        boties[index].Checked = true;
+                        baudBoxes[index].Checked = true;
                     }
                 }
 
@@ -745,7 +745,7 @@ namespace DCON_Utility_PC
         /// </summary>
         private void SaveOptions()
         {
-            CheckBox[] boties = { null, null, null,
+            CheckBox[] baudBoxes = { null, null, null,
                                   this.baud3, this.baud4,
                                   this.baud5, this.baud6,
                                   this.baud7, this.baud8,
@@ -772,7 +772,7 @@ namespace DCON_Utility_PC
                     // 115200 and 9600 checked the list becomes [10, 6].
                     for (int i = 10; i >= 3; i--)        //save and activate the scan range
                     {
-                        if (boties[i].Checked)
+                        if (baudBoxes[i].Checked)
                             clientP.sOption.baudrate.Add((Int16)i);
                     }
 
@@ -808,7 +808,7 @@ namespace DCON_Utility_PC
 
                     for (int i = 10; i >= 3; i--)        //save and activate the scan range
                     {
-                        if (boties[i].Checked)
+                        if (baudBoxes[i].Checked)
                             clientP.sOption.baudrate.Add((Int16)i);
                     }
 
