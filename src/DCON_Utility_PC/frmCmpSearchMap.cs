@@ -505,7 +505,7 @@ namespace DCON_Utility_PC
                                 {
                                     LoadSearchConfig(ref searchedIO, file);               //兩種檔案中指令欄位取代
                                 }
-                                searchedIO.loadCheckErrorCode = 0;
+                                searchedIO.loadCheckErrorCode = (short)SCANResult.NO_ERROR;
                                 searchedIO.operateMode = 1;
                                 searchedIO.isOffline = true;
                                 usePort = searchedIO.usePort;
@@ -627,7 +627,7 @@ namespace DCON_Utility_PC
                                             }
                                             else
                                                 searchedIO.module.hVersion = 0;
-                                            searchedIO.loadCheckErrorCode = 0; searchedIO.isOffline = false;
+                                            searchedIO.loadCheckErrorCode = (short)SCANResult.NO_ERROR; searchedIO.isOffline = false;
                                             currentPort.AddIOToSearchPort(searchedIO);
                                         }
                                     }

@@ -239,7 +239,7 @@ using LANNOTRA;
 					{
 						FStyle = FontStyle.Bold;
 					}
-					FSize = (float)LANNOTRA.Var.fontSize;
+					FSize = LANNOTRA.Var.fontSize;
 					if (LANNOTRA.Var.fontType == 0)
 					{
 						c.Font = new Font("Arial", FSize, FStyle);

@@ -284,7 +284,7 @@ namespace LANNOTRA
             // Maps the list position to a baud code, largest rate first. Index 0 ("115200") gives
             // 10, index 4 ("9600") gives 6, index 7 ("1200") gives 3. Reordering cboBaudrate items
             // changes every code.
-            tmpIO.useBaudrate = (short)(10 - cboBaudrate.SelectedIndex);
+            tmpIO.useBaudrate = (short)((int)BaudrateIndex.BAUDRATE_115200 - cboBaudrate.SelectedIndex);
 
             tmpIO.module.moduleType = -1;
             tmpIO.module.ru87K = true;
@@ -296,9 +296,9 @@ namespace LANNOTRA
             // second part throws here.
             short n = Convert.ToInt16(sArr[1].Substring(3, 1));
             tmpIO.module.slotCount = n;
-            tmpIO.useDataBit = 8;
-            tmpIO.useParity = 0;
-            tmpIO.useStopBit = 1;
+            tmpIO.useDataBit = (short)DataBit.EightDataBit;
+            tmpIO.useParity = (short)Parity.NoParity;
+            tmpIO.useStopBit = (short)StopBit.OneStopBit;
             // This is read for every model, including USB and ET ones where cboAddr is hidden.
             if (cboAddr.SelectedIndex == 0)
                 tmpIO.ruAddrMode = false;
